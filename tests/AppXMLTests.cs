@@ -21,127 +21,78 @@ namespace MicPre.Tests
         public void Dispose() { File.Delete(Path); }
     }
 
-    static class Xml
+    // The same jobs for each namespace; a subclass binds one namespace's SerialPortData and AppXML.
+    public abstract class AppXMLTests<T> where T : struct
     {
-        public const string Other =
-            "<SerialPort portName=\"COM9\" baudRate=\"9600\" parity=\"even\" dataBits=\"7\" stopBits=\"two\" />";
-        public const string NoAttributes = "<SerialPort />";
-    }
+        protected abstract void Write(string fileName, ref T portData);
+        protected abstract void Read(string fileName, ref T portData);
+        protected abstract T Make(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits);
 
-    public class MicPre5173Tests
-    {
         [Fact]
         public void SaveThenLoadGivesPortNameAndFixedLineSettings()
         {
             using (var file = new TempXml())
             {
-                var saved = new MicPre5173.SerialPortData { PortName = "COM3", BaudRate = 300, Parity = Parity.Odd, DataBits = 5, StopBits = StopBits.Two };
-                MicPre5173.AppXML.XmlFileWrite(file.Path, ref saved);
-                var loaded = new MicPre5173.SerialPortData();
-                MicPre5173.AppXML.XmlFileRead(file.Path, ref loaded);
-                Assert.Equal(new MicPre5173.SerialPortData { PortName = "COM3", BaudRate = 115200, Parity = Parity.None, DataBits = 8, StopBits = StopBits.One }, loaded);
+                var saved = Make("COM3", 300, Parity.Odd, 5, StopBits.Two);
+                Write(file.Path, ref saved);
+                var loaded = new T();
+                Read(file.Path, ref loaded);
+                Assert.Equal(Make("COM3", 115200, Parity.None, 8, StopBits.One), loaded);
             }
         }
 
         [Fact]
         public void LoadTakesEveryValueFromTheFile()
         {
-            using (var file = new TempXml(Xml.Other))
+            using (var file = new TempXml(
+                "<SerialPort portName=\"COM9\" baudRate=\"9600\" parity=\"even\" dataBits=\"7\" stopBits=\"two\" />"))
             {
-                var loaded = new MicPre5173.SerialPortData();
-                MicPre5173.AppXML.XmlFileRead(file.Path, ref loaded);
-                Assert.Equal(new MicPre5173.SerialPortData { PortName = "COM9", BaudRate = 9600, Parity = Parity.Even, DataBits = 7, StopBits = StopBits.Two }, loaded);
+                var loaded = new T();
+                Read(file.Path, ref loaded);
+                Assert.Equal(Make("COM9", 9600, Parity.Even, 7, StopBits.Two), loaded);
             }
         }
 
         [Fact]
         public void SerialPortWithoutAttributesLeavesDataAsItWas()
         {
-            using (var file = new TempXml(Xml.NoAttributes))
+            using (var file = new TempXml("<SerialPort />"))
             {
-                var before = new MicPre5173.SerialPortData { PortName = "COM1", BaudRate = 4800, Parity = Parity.Mark, DataBits = 6, StopBits = StopBits.OnePointFive };
+                var before = Make("COM1", 4800, Parity.Mark, 6, StopBits.OnePointFive);
                 var data = before;
-                MicPre5173.AppXML.XmlFileRead(file.Path, ref data);
+                Read(file.Path, ref data);
                 Assert.Equal(before, data);
             }
         }
     }
 
-    public class MicPre5263Tests
+    public class MicPre5173Tests : AppXMLTests<MicPre5173.SerialPortData>
     {
-        [Fact]
-        public void SaveThenLoadGivesPortNameAndFixedLineSettings()
+        protected override void Write(string fileName, ref MicPre5173.SerialPortData portData) { MicPre5173.AppXML.XmlFileWrite(fileName, ref portData); }
+        protected override void Read(string fileName, ref MicPre5173.SerialPortData portData) { MicPre5173.AppXML.XmlFileRead(fileName, ref portData); }
+        protected override MicPre5173.SerialPortData Make(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
         {
-            using (var file = new TempXml())
-            {
-                var saved = new MicPre5263.SerialPortData { PortName = "COM3", BaudRate = 300, Parity = Parity.Odd, DataBits = 5, StopBits = StopBits.Two };
-                MicPre5263.AppXML.XmlFileWrite(file.Path, ref saved);
-                var loaded = new MicPre5263.SerialPortData();
-                MicPre5263.AppXML.XmlFileRead(file.Path, ref loaded);
-                Assert.Equal(new MicPre5263.SerialPortData { PortName = "COM3", BaudRate = 115200, Parity = Parity.None, DataBits = 8, StopBits = StopBits.One }, loaded);
-            }
-        }
-
-        [Fact]
-        public void LoadTakesEveryValueFromTheFile()
-        {
-            using (var file = new TempXml(Xml.Other))
-            {
-                var loaded = new MicPre5263.SerialPortData();
-                MicPre5263.AppXML.XmlFileRead(file.Path, ref loaded);
-                Assert.Equal(new MicPre5263.SerialPortData { PortName = "COM9", BaudRate = 9600, Parity = Parity.Even, DataBits = 7, StopBits = StopBits.Two }, loaded);
-            }
-        }
-
-        [Fact]
-        public void SerialPortWithoutAttributesLeavesDataAsItWas()
-        {
-            using (var file = new TempXml(Xml.NoAttributes))
-            {
-                var before = new MicPre5263.SerialPortData { PortName = "COM1", BaudRate = 4800, Parity = Parity.Mark, DataBits = 6, StopBits = StopBits.OnePointFive };
-                var data = before;
-                MicPre5263.AppXML.XmlFileRead(file.Path, ref data);
-                Assert.Equal(before, data);
-            }
+            return new MicPre5173.SerialPortData { PortName = portName, BaudRate = baudRate, Parity = parity, DataBits = dataBits, StopBits = stopBits };
         }
     }
 
-    public class MicPre626xTests
+    public class MicPre5263Tests : AppXMLTests<MicPre5263.SerialPortData>
     {
-        [Fact]
-        public void SaveThenLoadGivesPortNameAndFixedLineSettings()
+        protected override void Write(string fileName, ref MicPre5263.SerialPortData portData) { MicPre5263.AppXML.XmlFileWrite(fileName, ref portData); }
+        protected override void Read(string fileName, ref MicPre5263.SerialPortData portData) { MicPre5263.AppXML.XmlFileRead(fileName, ref portData); }
+        protected override MicPre5263.SerialPortData Make(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
         {
-            using (var file = new TempXml())
-            {
-                var saved = new MicPre626x.SerialPortData { PortName = "COM3", BaudRate = 300, Parity = Parity.Odd, DataBits = 5, StopBits = StopBits.Two };
-                MicPre626x.AppXML.XmlFileWrite(file.Path, ref saved);
-                var loaded = new MicPre626x.SerialPortData();
-                MicPre626x.AppXML.XmlFileRead(file.Path, ref loaded);
-                Assert.Equal(new MicPre626x.SerialPortData { PortName = "COM3", BaudRate = 115200, Parity = Parity.None, DataBits = 8, StopBits = StopBits.One }, loaded);
-            }
+            return new MicPre5263.SerialPortData { PortName = portName, BaudRate = baudRate, Parity = parity, DataBits = dataBits, StopBits = stopBits };
         }
+    }
 
-        [Fact]
-        public void LoadTakesEveryValueFromTheFile()
+    public class MicPre626xTests : AppXMLTests<MicPre626x.SerialPortData>
+    {
+        protected override void Write(string fileName, ref MicPre626x.SerialPortData portData) { MicPre626x.AppXML.XmlFileWrite(fileName, ref portData); }
+        protected override void Read(string fileName, ref MicPre626x.SerialPortData portData) { MicPre626x.AppXML.XmlFileRead(fileName, ref portData); }
+        protected override MicPre626x.SerialPortData Make(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
         {
-            using (var file = new TempXml(Xml.Other))
-            {
-                var loaded = new MicPre626x.SerialPortData();
-                MicPre626x.AppXML.XmlFileRead(file.Path, ref loaded);
-                Assert.Equal(new MicPre626x.SerialPortData { PortName = "COM9", BaudRate = 9600, Parity = Parity.Even, DataBits = 7, StopBits = StopBits.Two }, loaded);
-            }
-        }
-
-        [Fact]
-        public void SerialPortWithoutAttributesLeavesDataAsItWas()
-        {
-            using (var file = new TempXml(Xml.NoAttributes))
-            {
-                var before = new MicPre626x.SerialPortData { PortName = "COM1", BaudRate = 4800, Parity = Parity.Mark, DataBits = 6, StopBits = StopBits.OnePointFive };
-                var data = before;
-                MicPre626x.AppXML.XmlFileRead(file.Path, ref data);
-                Assert.Equal(before, data);
-            }
+            return new MicPre626x.SerialPortData { PortName = portName, BaudRate = baudRate, Parity = parity, DataBits = dataBits, StopBits = stopBits };
         }
     }
 }
