@@ -63,7 +63,7 @@ namespace MicPre5173
         textreader.ReadStartElement("settings");
 
         //-- inside the settings element is the name element
-        string elementname = textreader.ReadElementString("name");
+        textreader.ReadElementString("name");
 
         //-- read the next node
         textreader.Read();

@@ -66,7 +66,7 @@ namespace MicPre5263
                 rd.ReadStartElement("settings");
                 // The name element comes first, so the reader must consume it before reaching
                 // SerialPort.
-                string Name = rd.ReadElementString("name");
+                rd.ReadElementString("name");
 
 
                 // Find SerialPort tag

@@ -66,7 +66,7 @@ namespace MicPre626x
                 // message box. ReadStartElement skips the declaration and comment.
                 textReader.ReadStartElement("project");
                 textReader.ReadStartElement("settings");
-                string strItemName = textReader.ReadElementString("name");
+                textReader.ReadElementString("name");
                 
                 ////////Read serial port##########
                 textReader.Read();
